@@ -217,7 +217,7 @@ public class RuongCS : MonoBehaviour
             if (turnTre > 0)
             {
                 turnTre--;
-                mManager.turnSaveTree[idme] = turnTre;
+                mManager.TurnTree[idme] = turnTre;
                 PlayerPrefs.SetInt("turn" + idme + mManager.namemap, turnTre);
             }
             idgiaidoan = 2;
