@@ -115,6 +115,7 @@ namespace UnityEngine {
 			}
 		}
 		public T GetComponent<T> () => components.OfType<T> ().FirstOrDefault ();
+		public T[] GetComponents<T> () => components.OfType<T> ().ToArray ();
 		public T AddComponent<T> () where T : Component, new() {
 			var c = new T { gameObject = this };
 			components.Add (c);
@@ -432,8 +433,10 @@ namespace UnityEngine {
 				}
 			}
 			CheckContacts ();
+			// The new scene starts on a frame of its own, before any touch can reach it.
 			if (levelToLoad != null) {
 				LoadLevel (levelToLoad);
+				Frame ();
 			}
 		}
 
