@@ -39,8 +39,7 @@ public class ClickSelectFactory : MonoBehaviour {
 	}
 	void OnMouseUp(){
         ControllerSound.sound.Sound2(1);
-		// khoa set means the press was a hold (over 0.2 s) or a tap already handled; release then
-		// only resets it.
+		// khoa set means the press was a hold (over 0.2 s); release then only resets it.
 		if (!khoa) {
 			if(!EventSystem.current.IsPointerOverGameObject(0)){
 				// Once the level is reached the slot stays unlocked for this object's lifetime
@@ -64,10 +63,8 @@ public class ClickSelectFactory : MonoBehaviour {
 				} else if(checkkhoa){
 					iTween.ScaleTo (gameObject, iTween.Hash ("scale", new Vector3 (transform.localScale.x + 0.1f, transform.localScale.y + 0.1f, 0), "time", 0.1f, "easetype", iTween.EaseType.linear));
 					StartCoroutine (scaleSmall ());
-					// Only a press started on this object has a timer to stop; setting khoa makes
-					// the next release just reset it.
+					// Only a press started on this object has a timer to stop.
 					if (demkhoa != null) {
-						khoa = true;
 						StopCoroutine (demkhoa);
 						if (idgiaidoan == 0) {
 							SelectFactory.Instance.ShowDaiLog (gameObject);

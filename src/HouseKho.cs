@@ -99,8 +99,8 @@ public class HouseKho : MonoBehaviour {
 
 	}
 	public void UpGradeGold(){
-		// Allows cap to reach captarget + 1, and imgCap must then hold that index.
-		if (cap <= captarget) {
+		// Stops at captarget, the bound effectScale shows the dialog under.
+		if (cap < captarget) {
 			cap += 1;
 			PlayerPrefs.SetInt ("NhaKho" + idhouse + mManager.namemap, cap);
 			Instantiate (effect, transform.position, Quaternion.identity);

@@ -149,10 +149,9 @@ public class RuongCS : MonoBehaviour
                     }
                     else if (turnTre > 0)
                     {
-                        StartTreePt(idcaynow);
-                        // This reset comes after StartTreePt, so the replant keeps the old start
-                        // time instead of saving a new one there.
+                        // The start time is reset first, so the replant saves its own.
                         mManager.timeStartLuoi[idme] = 0;
+                        StartTreePt(idcaynow);
                     }
                     // Reward and effect are given on every harvest, whether the plot was cleared
                     // or replanted.
