@@ -49,6 +49,9 @@ public static class Commands {
 		if (w [0] == "look") {
 			return string.Join ("\n", Engine.Objects ().Where (go => go.activeInHierarchy).Select (Describe).Where (d => d != null));
 		}
+		if (!new [] { "tap", "hold", "drag", "call" }.Contains (w [0])) {
+			return "unknown command: " + w [0];
+		}
 		GameObject target = w.Length > 1 ? GameObject.Find (w [1]) : null;
 		if (target == null) {
 			return "no such object: " + (w.Length > 1 ? w [1] : "");
@@ -78,18 +81,17 @@ public static class Commands {
 			Engine.Frame ();
 			Release (target);
 			return "dragged " + target.name + " onto " + onto.name;
-		case "call":
-			object[] args = w.Skip (3).Select (a => int.TryParse (a, out int n) ? (object)n : GameObject.Find (a)).ToArray ();
-			foreach (MonoBehaviour b in target.GetComponents<MonoBehaviour> ()) {
-				MethodInfo m = b.GetType ().GetMethods (BindingFlags.Public | BindingFlags.Instance).FirstOrDefault (x => x.Name == w [2] && x.GetParameters ().Length == args.Length);
-				if (m != null) {
-					m.Invoke (b, args);
-					return "called " + b.GetType ().Name + "." + m.Name + " on " + target.name;
-				}
-			}
-			return "no such method: " + w [2] + " on " + target.name;
 		}
-		return "unknown command: " + w [0];
+		// call NAME METHOD [ARG]
+		object[] args = w.Skip (3).Select (a => int.TryParse (a, out int n) ? (object)n : GameObject.Find (a)).ToArray ();
+		foreach (MonoBehaviour b in target.GetComponents<MonoBehaviour> ()) {
+			MethodInfo m = b.GetType ().GetMethods (BindingFlags.Public | BindingFlags.Instance).FirstOrDefault (x => x.Name == w [2] && x.GetParameters ().Length == args.Length);
+			if (m != null) {
+				m.Invoke (b, args);
+				return "called " + b.GetType ().Name + "." + m.Name + " on " + target.name;
+			}
+		}
+		return "no such method: " + w [2] + " on " + target.name;
 	}
 
 	static float Seconds (string s) => float.Parse (s, CultureInfo.InvariantCulture);

@@ -358,7 +358,7 @@ namespace UnityEngine {
 		public static Vector2 operator - (Vector2 a, Vector2 b) => new Vector2 (a.x - b.x, a.y - b.y);
 		public static implicit operator Vector3 (Vector2 v) => new Vector3 (v.x, v.y, 0);
 		public static implicit operator Vector2 (Vector3 v) => new Vector2 (v.x, v.y);
-		public override string ToString () => $"({x:0.##}, {y:0.##})";
+		public override string ToString () => FormattableString.Invariant ($"({x:0.##}, {y:0.##})");
 	}
 
 	public struct Vector3 {
@@ -371,7 +371,7 @@ namespace UnityEngine {
 		public static Vector3 operator + (Vector3 a, Vector3 b) => new Vector3 (a.x + b.x, a.y + b.y, a.z + b.z);
 		public static Vector3 operator - (Vector3 a, Vector3 b) => new Vector3 (a.x - b.x, a.y - b.y, a.z - b.z);
 		public static Vector3 operator * (Vector3 a, float d) => new Vector3 (a.x * d, a.y * d, a.z * d);
-		public override string ToString () => $"({x:0.##}, {y:0.##}, {z:0.##})";
+		public override string ToString () => FormattableString.Invariant ($"({x:0.##}, {y:0.##}, {z:0.##})");
 	}
 
 	/// <summary>The frame loop of the stand-in, on simulated time: a host loads scenes, sends
