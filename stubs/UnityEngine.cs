@@ -158,7 +158,6 @@ namespace UnityEngine {
 	public class Component : Object {
 		[NonSerialized] public GameObject gameObject;
 		public Transform transform => gameObject.transform;
-		public string tag => gameObject.tag;
 		public T GetComponent<T> () => gameObject.GetComponent<T> ();
 	}
 
@@ -247,7 +246,6 @@ namespace UnityEngine {
 			get => parent == null ? localPosition : parent.position + localPosition;
 			set => localPosition = parent == null ? value : value - parent.position;
 		}
-		public int childCount => children.Count;
 		public Transform GetChild (int index) => children [index];
 	}
 
@@ -287,11 +285,6 @@ namespace UnityEngine {
 		public static bool GetMouseButton (int button) => button == 0 && mouseHeld;
 	}
 
-	public static class Time {
-		public static float time => (float)Engine.time;
-		public static float deltaTime => Engine.step;
-	}
-
 	/// <summary>Saved ints, kept in a file so a second start continues the saved game.</summary>
 	public static class PlayerPrefs {
 		public static string path = System.IO.Path.Combine (Environment.GetFolderPath (Environment.SpecialFolder.ApplicationData, Environment.SpecialFolderOption.Create), "farm-playerprefs.txt");
@@ -319,7 +312,7 @@ namespace UnityEngine {
 		public static void Save () => File.WriteAllLines (path, Values.Select (p => p.Key + "\t" + p.Value));
 	}
 
-	public enum SystemLanguage { English, Vietnamese, Unknown }
+	public enum SystemLanguage { English, Vietnamese }
 
 	public static class Application {
 		/// <summary>The language of the OS: LC_ALL, LC_MESSAGES or LANG, as set.</summary>
@@ -355,7 +348,6 @@ namespace UnityEngine {
 			this.y = y;
 		}
 		public static Vector2 operator + (Vector2 a, Vector2 b) => new Vector2 (a.x + b.x, a.y + b.y);
-		public static Vector2 operator - (Vector2 a, Vector2 b) => new Vector2 (a.x - b.x, a.y - b.y);
 		public static implicit operator Vector3 (Vector2 v) => new Vector3 (v.x, v.y, 0);
 		public static implicit operator Vector2 (Vector3 v) => new Vector2 (v.x, v.y);
 		public override string ToString () => FormattableString.Invariant ($"({x:0.##}, {y:0.##})");
@@ -370,7 +362,6 @@ namespace UnityEngine {
 		}
 		public static Vector3 operator + (Vector3 a, Vector3 b) => new Vector3 (a.x + b.x, a.y + b.y, a.z + b.z);
 		public static Vector3 operator - (Vector3 a, Vector3 b) => new Vector3 (a.x - b.x, a.y - b.y, a.z - b.z);
-		public static Vector3 operator * (Vector3 a, float d) => new Vector3 (a.x * d, a.y * d, a.z * d);
 		public override string ToString () => FormattableString.Invariant ($"({x:0.##}, {y:0.##}, {z:0.##})");
 	}
 
