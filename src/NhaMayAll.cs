@@ -30,6 +30,7 @@ public class NhaMayAll : MonoBehaviour {
 	Coroutine demcheck;
 	Coroutine demtatselect;
 	bool check;
+	bool phongto;
 	public Button BtSX;
 	ControllerShop mshop;
 	ManagerGame mManager;
@@ -63,9 +64,10 @@ public class NhaMayAll : MonoBehaviour {
 			if (!check) {
 				demcheck = StartCoroutine (chaycheck());
 			}
-			// Press enlarges by 0.06 and release shrinks by the same; each press must pair with
-			// exactly one release.
+			// Press enlarges by 0.06 and release shrinks by the same, only after a press that
+			// enlarged.
 			transform.localScale = new Vector2 (transform.localScale.x + 0.06f, transform.localScale.y + 0.06f);
+			phongto = true;
 		}
 	}
 	IEnumerator chaycheck(){
@@ -73,7 +75,10 @@ public class NhaMayAll : MonoBehaviour {
 		check = true;
 	}
 	void OnMouseUp(){
-		transform.localScale = new Vector2 (transform.localScale.x - 0.06f, transform.localScale.y - 0.06f);
+		if (phongto) {
+			phongto = false;
+			transform.localScale = new Vector2 (transform.localScale.x - 0.06f, transform.localScale.y - 0.06f);
+		}
 		if (!check) {
             ControllerSound.sound.Sound1(0);
 			if (demcheck != null) {

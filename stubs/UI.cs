@@ -17,7 +17,8 @@ namespace UnityEngine.UI {
 namespace UnityEngine.EventSystems {
 	public class EventSystem {
 		public static EventSystem current = new EventSystem ();
-		/// <summary>Nothing in the stand-in covers the pointer.</summary>
-		public bool IsPointerOverGameObject (int pointerId) => false;
+		/// <summary>Set while a UI element covers the pointer.</summary>
+		public bool pointerOverUI;
+		public bool IsPointerOverGameObject (int pointerId) => pointerOverUI;
 	}
 }

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
+using UnityEngine.EventSystems;
 using Xunit;
 
 // The engine stand-in's state is static: one test at a time.
@@ -201,6 +202,11 @@ public class GameTests : IDisposable {
 		Assert.Equal ((1, 1, 5), (PlayerPrefs.GetInt ("nbshop2map1"), ControllerShop.Instance.nbShop [2], ConTrollerExpLv.Instance.number [1]));
 		Do ("tap Factory0");
 		Assert.False (GameObject.Find ("ProduceButton").GetComponent<Button> ().enabled);
+		// A press on a button over the factory leaves its size as it was.
+		EventSystem.current.pointerOverUI = true;
+		Do ("tap Factory0");
+		EventSystem.current.pointerOverUI = false;
+		Assert.Equal (1f, GameObject.Find ("Factory0").transform.localScale.x, 3);
 		Do ("call Factory0 RemoteNhaMay");
 		Load ("map1");
 		Assert.False (Shown ("Factory0"));
