@@ -33,10 +33,10 @@ public class BaoRuongClock : MonoBehaviour {
 
 	void OnMouseUp(){
 		if (!checkClick && GetComponent<BaoRuongClock>().enabled) {
+			if (stopdem != null) {
+				StopCoroutine (stopdem);
+			}
 			if(!EventSystem.current.IsPointerOverGameObject(0)){
-				if (stopdem != null) {
-					StopCoroutine (stopdem);
-				}
 				iTween.ScaleTo (gameObject, iTween.Hash ("scale", new Vector3 (transform.localScale.x + 0.1f, transform.localScale.y + 0.1f, 0), "time", 0.1f, "easetype", iTween.EaseType.linear));
 				StartCoroutine (ScaleDown ());
 			}

@@ -34,6 +34,10 @@ public class ClickSelectCoop : MonoBehaviour {
 		ControllerSound.sound.Sound2(1);
 		// khoa set means the press was a hold; the release then only resets it.
 		if (!khoa) {
+			// Every release stops the timer, so it can't mark the next tap as a hold.
+			if (demkhoa != null) {
+				StopCoroutine (demkhoa);
+			}
 			if (!EventSystem.current.IsPointerOverGameObject (0)) {
 				if (!checkkhoa) {
 					if (!TxtYeuCau.gameObject.activeSelf) {
@@ -49,7 +53,6 @@ public class ClickSelectCoop : MonoBehaviour {
 					iTween.ScaleTo (gameObject, iTween.Hash ("scale", new Vector3 (transform.localScale.x + 0.1f, transform.localScale.y + 0.1f, 0), "time", 0.1f, "easetype", iTween.EaseType.linear));
 					StartCoroutine (scaleSmall ());
 					if (demkhoa != null) {
-						StopCoroutine (demkhoa);
 						if (idgiaidoan == 0) {
 							SelectCoop.Instance.ShowDaiLog (gameObject);
 						}

@@ -41,6 +41,10 @@ public class ClickSelectFactory : MonoBehaviour {
         ControllerSound.sound.Sound2(1);
 		// khoa set means the press was a hold (over 0.2 s); release then only resets it.
 		if (!khoa) {
+			// Every release stops the timer, so it can't mark the next tap as a hold.
+			if (demkhoa != null) {
+				StopCoroutine (demkhoa);
+			}
 			if(!EventSystem.current.IsPointerOverGameObject(0)){
 				// Once the level is reached the slot stays unlocked for this object's lifetime
 				// even if checked again later.
@@ -63,9 +67,8 @@ public class ClickSelectFactory : MonoBehaviour {
 				} else if(checkkhoa){
 					iTween.ScaleTo (gameObject, iTween.Hash ("scale", new Vector3 (transform.localScale.x + 0.1f, transform.localScale.y + 0.1f, 0), "time", 0.1f, "easetype", iTween.EaseType.linear));
 					StartCoroutine (scaleSmall ());
-					// Only a press started on this object has a timer to stop.
+					// Only a press started on this object opens the dialog.
 					if (demkhoa != null) {
-						StopCoroutine (demkhoa);
 						if (idgiaidoan == 0) {
 							SelectFactory.Instance.ShowDaiLog (gameObject);
 						}

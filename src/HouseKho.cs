@@ -56,10 +56,10 @@ public class HouseKho : MonoBehaviour {
 	}
 	void OnMouseUp(){
 		if (!check&&enabled) {
+			if (demcheck != null) {
+				StopCoroutine (demcheck);
+			}
 			if (!EventSystem.current.IsPointerOverGameObject(0)) {
-				if (demcheck != null) {
-					StopCoroutine (demcheck);
-				}
 					StartCoroutine (effectScale ());
 				}
 		} else if (check){

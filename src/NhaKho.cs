@@ -38,10 +38,10 @@ public class NhaKho : MonoBehaviour {
 	}
 	void OnMouseUp(){
 		if (!check) {
+			if (demcheck != null) {
+				StopCoroutine (demcheck);
+			}
 			if (!EventSystem.current.IsPointerOverGameObject(0)) {
-				if (demcheck != null) {
-					StopCoroutine (demcheck);
-				}
 				// Once unlocked, taps go to HouseKho's dialog; the requirement popup is only shown
 				// while still locked.
 				if (!checkkhoa) {

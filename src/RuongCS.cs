@@ -107,19 +107,19 @@ public class RuongCS : MonoBehaviour
     {
         if (khoa == true && gameObject.GetComponent<RuongCS>().enabled == true)
         {
+            // A quick release cancels the pending timer so the next press starts from a locked
+            // state again.
+            if (demkhoa != null)
+            {
+                khoa = true;
+                StopCoroutine(demkhoa);
+            }
             if (!EventSystem.current.IsPointerOverGameObject(0))
             {
                 ControllerSound.sound.Sound2(1);
                 iTween.ScaleTo(gameObject, iTween.Hash("scale", new Vector3(1.1f, 1.1f, 0), "time", 0.1f, "easetype",
                 iTween.EaseType.linear));
                 StartCoroutine(scaleSmall());
-                // A quick tap cancels the pending timer so the next press starts from a locked
-                // state again.
-                if (demkhoa != null)
-                {
-                    khoa = true;
-                    StopCoroutine(demkhoa);
-                }
                 if (idgiaidoan == 0)
                 {
                     if (hd.idhd[0] >= 1 && hd.idhd[1] == 0)
