@@ -39,7 +39,7 @@ public class BaoThucAn : MonoBehaviour {
 	/// Zero or less greys the sack and disables its collider so it can no longer be picked up.
 	/// </summary>
 	public void XetSoLuong(){
-		txtShow.text = string.Empty + soluong;
+		txtShow.text = "" + soluong;
 		if (soluong > 0) {
 			mspr.sprite = imgMe [0];
 			mbox.enabled = true;
@@ -63,7 +63,7 @@ public class BaoThucAn : MonoBehaviour {
 	void OnMouseDrag(){
 		if(chek){
 			Vector2 point = Camera.main.ScreenToWorldPoint (Input.mousePosition);
-			transform.position = new Vector2 (point.x, point.y) + offset;
+			transform.position = point + offset;
 		}
 	}
 	void OnMouseUp(){

@@ -44,7 +44,7 @@ public class SelectCoop : MonoBehaviour {
 	{
 		// This rebuilds a bought coop from the type index saved for this slot. ChuongTrai ids are
 		// 1-based slot numbers.
-		chuongIns = (GameObject)Instantiate (chuong [mManager.idcayruong [idpos]], pos.transform.position, Quaternion.identity);
+		chuongIns = Instantiate (chuong [mManager.idcayruong [idpos]], pos.transform.position, Quaternion.identity);
 		chuongIns.GetComponent<ChuongTrai> ().objInsMe = pos.gameObject;
 		chuongIns.GetComponent<ChuongTrai> ().id = idpos + 1;
 		pos.SetActive (false);
@@ -126,7 +126,7 @@ public class SelectCoop : MonoBehaviour {
 	{
 		if (CoinAddMinus.coincs.Coin >= Ltgia[idchuongnow] && ConTrollerExpLv.Instance.number[0] >= LtUnclcock[idchuongnow]) {
 			CoinAddMinus.coincs.minusCoin (Ltgia[idchuongnow]);
-			chuongIns = (GameObject)Instantiate (chuong [idchuongnow], poschuongtarget.transform.position, Quaternion.identity);
+			chuongIns = Instantiate (chuong [idchuongnow], poschuongtarget.transform.position, Quaternion.identity);
 			chuongIns.GetComponent<ChuongTrai> ().objInsMe = poschuongtarget.gameObject;
 			chuongIns.GetComponent<ChuongTrai> ().id = idposSelect + 1;
 			// Stage and coop type are saved per slot and map name. loadUpCoop rebuilds the coop
