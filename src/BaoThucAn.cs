@@ -18,7 +18,7 @@ public class BaoThucAn : MonoBehaviour {
 	Collider2D mbox;
 	public Sprite[] imgMe;
 	SpriteRenderer mspr;
-	bool chek;
+	bool dragging;
 	TouchCamera mcam;
 	public GameObject Chuong;
 	public GameObject effect;
@@ -56,23 +56,23 @@ public class BaoThucAn : MonoBehaviour {
 			// Offset keeps the grab point under the finger instead of snapping the sack's centre
 			// to it.
 			offset = transform.position - Camera.main.ScreenToWorldPoint (Input.mousePosition);
-			chek = true;
+			dragging = true;
 			mchuong.ControllerDailogAn (true);
 		}
 	}
 	void OnMouseDrag(){
-		if(chek){
+		if(dragging){
 			Vector2 point = Camera.main.ScreenToWorldPoint (Input.mousePosition);
 			transform.position = point + offset;
 		}
 	}
 	void OnMouseUp(){
-		if (chek) {
+		if (dragging) {
 			mcam.khoa = true;
 			// Collider stays off during the 0.3 s return tween so it can't feed animals it passes
 			// on the way back.
 			mbox.enabled = false;
-			chek = false;
+			dragging = false;
 			iTween.MoveTo (gameObject, iTween.Hash ("position", PosStart, "time", 0.3f, "easetype", iTween.EaseType.linear));
 			StartCoroutine (trabox ());
 			mchuong.ControllerDailogAn (false);
@@ -89,12 +89,12 @@ public class BaoThucAn : MonoBehaviour {
 	/// </summary>
 	void hethan(){
 		mbox.enabled = false;
-		chek = false;
+		dragging = false;
 		iTween.MoveTo (gameObject, iTween.Hash ("position", PosStart, "time", 0.3f, "easetype", iTween.EaseType.linear));
 		mcam.khoa = true;
-		StartCoroutine (batcammove());
+		StartCoroutine (tatDailogAn());
 	}
-	IEnumerator batcammove(){
+	IEnumerator tatDailogAn(){
 		yield return new WaitForSeconds (0.3f);
 
 		mchuong.ControllerDailogAn (false);

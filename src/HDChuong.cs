@@ -48,12 +48,12 @@ public class HDChuong : MonoBehaviour {
 	/// True unlocks the camera, false locks it, 0.3 s after the call so the closing tap doesn't
 	/// also pan the view.
 	/// </summary>
-	IEnumerator khoaman(bool contrac){
+	IEnumerator khoaman(bool unlock){
 		yield return new WaitForSeconds (0.3f);
-		if (!contrac) {
+		if (!unlock) {
 			Singleton<TouchCamera>.Instance.khoa = false;
 		}
-		else if (contrac) {
+		else if (unlock) {
 			Singleton<TouchCamera>.Instance.khoa = true;
 		}
 	}

@@ -35,9 +35,9 @@ public class HouseKho : MonoBehaviour {
 		mSprite.sprite = imgCap [cap];
 		// The hint manager is looked up a tenth of a second later, so tap handling needs this
 		// delay to have passed.
-		Invoke ("fix", 0.1f);
+		Invoke ("findHint", 0.1f);
 	}
-	void fix(){
+	void findHint(){
 		hd = HDAllGame.Instance;
 	}
 	void OnMouseDown(){
@@ -46,11 +46,11 @@ public class HouseKho : MonoBehaviour {
 			// A press held past 0.08 s sets check, and the release then counts as a drag instead
 			// of a tap.
 			if (!check) {
-				demcheck = StartCoroutine (ckeckdem ());
+				demcheck = StartCoroutine (chaydem ());
 			}
 		}
 	}
-	IEnumerator ckeckdem(){
+	IEnumerator chaydem(){
 		yield return new WaitForSeconds (0.08f);
 		check = true;
 	}
@@ -60,8 +60,8 @@ public class HouseKho : MonoBehaviour {
 				StopCoroutine (demcheck);
 			}
 			if (!EventSystem.current.IsPointerOverGameObject(0)) {
-					StartCoroutine (effectScale ());
-				}
+				StartCoroutine (effectScale ());
+			}
 		} else if (check){
 			check = false;
 		}

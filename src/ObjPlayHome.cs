@@ -30,9 +30,9 @@ public class ObjPlayHome : MonoBehaviour {
 		ClickStart ();
 	}
 	public void ClickStart(){
-		StartCoroutine (chaychay ());
+		StartCoroutine (loadScene ());
 	}
-	IEnumerator chaychay()
+	IEnumerator loadScene()
 	{
 		// The chosen scene loads 0.2 s after the click. Without a map click, nameload is the first
 		// entry of nameMap, set in Start.
@@ -49,12 +49,12 @@ public class ObjPlayHome : MonoBehaviour {
 		iTween.ScaleTo(buttonScale.gameObject,iTween.Hash("scale",new Vector3(buttonScale.transform.localScale.x+0.1f, buttonScale.transform.localScale.y+0.1f,0),"time",0.1f,"easetype",iTween.EaseType.linear));
 		StartCoroutine (MinusScale (buttonScale));
 	}
-	IEnumerator MinusScale(GameObject hehe)
+	IEnumerator MinusScale(GameObject buttonScale)
 	{
 		// This reads the scale after the 0.1 s grow, so the button shrinks back to about its
 		// starting size.
 		yield return new WaitForSeconds (0.1f);
-		iTween.ScaleTo(hehe.gameObject,iTween.Hash("scale",new Vector3(hehe.transform.localScale.x-0.1f, hehe.transform.localScale.y-0.1f,0),"time",0.1f,"easetype",iTween.EaseType.linear));
+		iTween.ScaleTo(buttonScale.gameObject,iTween.Hash("scale",new Vector3(buttonScale.transform.localScale.x-0.1f, buttonScale.transform.localScale.y-0.1f,0),"time",0.1f,"easetype",iTween.EaseType.linear));
 
 	}
 }

@@ -77,10 +77,10 @@ public class RuongCS : MonoBehaviour
         }
         // hd is fetched a tenth of a second later rather than in Start, so a tap in that first
         // moment finds it null.
-        Invoke("fixchay", 0.1f);
+        Invoke("findHint", 0.1f);
     }
 
-    void fixchay()
+    void findHint()
     {
         hd = HDAllGame.Instance;
     }
