@@ -24,7 +24,7 @@ public class ClickSelectFactory : MonoBehaviour {
 		// for a tap.
 		idgiaidoan = ManagerGame.Instance.idGiaidoan [idme];
 		if (idgiaidoan == 1) {
-			SelectFactory.Instance.loadUpCoop (gameObject, idme);
+			SelectFactory.Instance.loadUpFactory (gameObject, idme);
 		}
 	}
 	void OnMouseDown(){

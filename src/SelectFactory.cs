@@ -41,7 +41,7 @@ public class SelectFactory : MonoBehaviour {
 			mManager.idGiaidoan [mslot.idme] = 1;
 			PlayerPrefs.SetInt ("idgiaidoan" + mslot.idme + mManager.namemap, 1);
 			mslot.idgiaidoan = 1;
-			loadUpCoop (mslot.gameObject, mslot.idme);
+			loadUpFactory (mslot.gameObject, mslot.idme);
 		} else {
 			Singleton<ControllerShowThongbao>.Instance.ShowTxt (0);
 		}
@@ -50,7 +50,7 @@ public class SelectFactory : MonoBehaviour {
 	/// <summary>
 	/// Places the slot's factory; its id is idpos + 1 so its stage never shares the slot's.
 	/// </summary>
-	public void loadUpCoop(GameObject pos, int idpos){
+	public void loadUpFactory(GameObject pos, int idpos){
 		GameObject nha = Instantiate (nhamay [pos.GetComponent<ClickSelectFactory> ().idNhaMay], pos.transform.position, Quaternion.identity);
 		nha.GetComponent<NhaMayAll> ().objInsMe = pos;
 		nha.GetComponent<NhaMayAll> ().id = idpos + 1;
